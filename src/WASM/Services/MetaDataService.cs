@@ -1,0 +1,19 @@
+using com.seltenex.UI.WASM.DTOs;
+using com.seltenex.UI.WASM.Interfaces;
+
+namespace com.seltenex.UI.WASM.Services;
+
+/// <summary>
+/// Scoped wrapper that hands lookups to the shared singleton metadata cache.
+/// </summary>
+internal class MetaDataService
+{
+    private readonly IMetadataCacheService _uomCache;
+
+    public MetaDataService(IMetadataCacheService cache) =>
+        _uomCache = cache;
+
+
+    internal async Task<SKUMetaDataDTO?> GetMetaDataAsync(long skuId, IMetadataFetcher fetcher) =>
+        await _uomCache.GetMetaDataAsync(skuId, fetcher);
+}
