@@ -1,0 +1,21 @@
+using com.seltenex.UI.WASM.Interfaces;
+using Microsoft.Extensions.Logging;
+
+namespace com.seltenex.UI.WASM.Listeners
+{
+    public partial class SKURMQListener
+    {
+        /// <summary>
+        /// Binds to the SKU exchange for every SKU event, on the default queue.
+        /// </summary>
+        public SKURMQListener(IUOMRuleCacheService cacheUOM, IMetadataCacheService cacheImg, ILogger<SKURMQListener> logger)
+        {
+            acacheUOM = cacheUOM;
+            acacheImg = cacheImg;
+            aLogger = logger;
+            TargetExchangeName = "lorlelix.sku";
+            Topic = "lorlelix.sku.sku.*";
+            LocalQueueName = "ui.sku.sku.queue";
+        }
+    }
+}
