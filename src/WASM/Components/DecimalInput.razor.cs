@@ -8,7 +8,7 @@ namespace com.seltenex.UI.WASM.Components;
 /// Numeric text box that shows the value formatted with grouping and a fixed number of decimals,
 /// using an input mask loaded from a script module.
 /// </summary>
-public class DecimalInput : ComponentBase
+public class DecimalInput : ComponentBase, IAsyncDisposable
 {
     private string _displayValue = string.Empty;
     private ElementReference _inputRef;
@@ -22,10 +22,11 @@ public class DecimalInput : ComponentBase
         __builder.OpenElement(0, "input");
         __builder.AddAttribute(1, "class", "form-control");
         __builder.AddAttribute(2, "disabled", Disabled);
-        __builder.AddAttribute(3, "@bind", "DisplayValue");
-        __builder.AddAttribute(4, "@bind:event", "oninput");
-        __builder.AddAttribute(5, "@onfocus", "OnFocus");
-        __builder.AddAttribute(6, "@onblur", "OnBlur");
+        __builder.AddAttribute(3, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(DisplayValue));
+        __builder.AddAttribute(4, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => DisplayValue = __value, DisplayValue));
+        __builder.SetUpdatesAttributeName("value");
+        __builder.AddAttribute(5, "onfocus", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnFocus));
+        __builder.AddAttribute(6, "onblur", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, OnBlur));
         __builder.AddAttribute(7, "style", Style);
         __builder.AddElementReferenceCapture(8, __value => { _inputRef = __value; });
         __builder.CloseElement();
@@ -114,7 +115,7 @@ public class DecimalInput : ComponentBase
             // render, because the element reference does not exist earlier.
             _jsModule = await JS.InvokeAsync<IJSObjectReference>(
                 "import",
-                $"{NavigationManager.BaseUri}/_content/com.seltenex.UI.WASM/js/InputmaskInterop.js");
+                $"{NavigationManager.BaseUri}_content/com.seltenex.UI.WASM/js/InputmaskInterop.js");
 
             await _jsModule.InvokeVoidAsync("setInputMask", _inputRef, GroupSeparator, Digits);
             _displayValue = Value.ToString(format, culture);
