@@ -10,7 +10,7 @@ public class DecimalInputTests : BunitContext
     public DecimalInputTests()
     {
         _module = JSInterop.SetupModule("http://localhost/_content/com.seltenex.UI.WASM/js/InputmaskInterop.js");
-        _module.SetupVoid("setInputMask", _ => true);
+        _module.SetupVoid("setInputMask", _ => true).SetVoidResult();
     }
 
     private IRenderedComponent<DecimalInput> RenderInput(string separator, Action<decimal>? changed = null,
