@@ -46,7 +46,7 @@ public class SKUComponentTests : BunitContext
     }
 
     [Fact]
-    public void SKUImage_ShowsTheImageAfterARerender()
+    public void SKUImage_ShowsTheLoadedImage()
     {
         Serve("Tools");
         var cut = Render<SKUImage>(ps => ps
@@ -54,9 +54,7 @@ public class SKUComponentTests : BunitContext
             .Add(p => p.ImageServerBaseURL, "http://images")
             .Add(p => p.Fetcher, _fetcher));
 
-        cut.Render();
-
-        Assert.Equal("http://images/img7", cut.Find("img").GetAttribute("src"));
+        cut.WaitForAssertion(() => Assert.Equal("http://images/img7", cut.Find("img").GetAttribute("src")));
     }
 
     [Fact]

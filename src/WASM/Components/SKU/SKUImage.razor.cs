@@ -52,14 +52,14 @@ public class SKUImage : ComponentBase
             return;
         }
 
-        // Unlike the other SKU components, no re-render is requested here, so the loaded image id
-        // appears only on the next render triggered from outside.
         skuData = await MDService.GetMetaDataAsync(SKUId, Fetcher);
 
         if (skuData is null)
         {
             _hasError = true;
         }
+
+        await InvokeAsync(StateHasChanged);
     }
 
     /// <summary>
