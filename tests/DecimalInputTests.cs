@@ -79,6 +79,10 @@ public class DecimalInputTests : BunitContext
 
         Assert.Equal(777m, changed);
         Assert.Equal("777.00", cut.Find("input").GetAttribute("value"));
+
+        cut.Render(ps => ps.Add(p => p.Value, 1234.5m));
+
+        Assert.Equal("1,234.50", cut.Find("input").GetAttribute("value"));
     }
 
     [Fact]

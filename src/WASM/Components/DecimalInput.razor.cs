@@ -161,6 +161,7 @@ public class DecimalInput : ComponentBase, IAsyncDisposable
     {
         _isFocused = false;
         Value = GetProperValue(_displayValue!, culture);
+        _lastValue = Value;
         _displayValue = Value.ToString(format, culture);
         await ValueChanged.InvokeAsync(Value);
     }
