@@ -8,12 +8,12 @@ namespace com.seltenex.UI.WASM.Services;
 /// </summary>
 internal class MetaDataService
 {
-    private readonly IMetadataCacheService _uomCache;
+    private readonly IMetadataCacheService _cache;
 
     public MetaDataService(IMetadataCacheService cache) =>
-        _uomCache = cache;
+        _cache = cache;
 
 
     internal async Task<SKUMetaDataDTO?> GetMetaDataAsync(long skuId, IMetadataFetcher fetcher) =>
-        await _uomCache.GetMetaDataAsync(skuId, fetcher);
+        await _cache.GetMetaDataAsync(skuId, fetcher);
 }
