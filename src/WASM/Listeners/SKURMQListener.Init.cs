@@ -8,11 +8,11 @@ namespace com.seltenex.UI.WASM.Listeners
         /// <summary>
         /// Binds to the SKU exchange for every SKU event, on the default queue.
         /// </summary>
-        public SKURMQListener(IUOMRuleCacheService cacheUOM, IMetadataCacheService cacheImg, ILogger<SKURMQListener> logger)
+        public SKURMQListener(IUOMRuleCacheService uomRuleCache, IMetadataCacheService metadataCache, ILogger<SKURMQListener> logger)
         {
-            acacheUOM = cacheUOM;
-            acacheImg = cacheImg;
-            aLogger = logger;
+            _uomRuleCache = uomRuleCache;
+            _metadataCache = metadataCache;
+            _logger = logger;
             TargetExchangeName = "lorlelix.sku";
             Topic = "lorlelix.sku.sku.*";
             LocalQueueName = "ui.sku.sku.queue";

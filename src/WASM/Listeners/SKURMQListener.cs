@@ -13,11 +13,11 @@ namespace com.seltenex.UI.WASM.Listeners
         public string LocalQueueName { get; set; }
         public string Topic { get; set; }
 
-        private IUOMRuleCacheService acacheUOM;
-        private IMetadataCacheService acacheImg;
-        private ILogger<SKURMQListener> aLogger;
+        private IUOMRuleCacheService _uomRuleCache;
+        private IMetadataCacheService _metadataCache;
+        private ILogger<SKURMQListener> _logger;
 
-        public SKURMQListener(IUOMRuleCacheService cacheUOM, IMetadataCacheService cacheImg, ILogger<SKURMQListener> logger, IConfiguration conf) : this(cacheUOM, cacheImg, logger)
+        public SKURMQListener(IUOMRuleCacheService uomRuleCache, IMetadataCacheService metadataCache, ILogger<SKURMQListener> logger, IConfiguration conf) : this(uomRuleCache, metadataCache, logger)
         {
             // The queue name falls back to a fixed default when the setting is absent.
             LocalQueueName = conf["SKUCacheQueue"] ?? "ui.sku.sku.queue";
@@ -28,7 +28,7 @@ namespace com.seltenex.UI.WASM.Listeners
         /// </summary>
         public async Task<bool> OnMessageReceived(string EventName, string payload)
         {
-            aLogger.LogInformation("[SKUCACHE]Event Received {EventName}", EventName);
+            _logger.LogInformation("[SKUCACHE]Event Received {EventName}", EventName);
             if (EventName == "lorlelix.sku.sku.updated")
             {
                 try{
@@ -42,21 +42,21 @@ namespace com.seltenex.UI.WASM.Listeners
                         {
                             // Both caches are keyed by the same item id, so one update clears
                             // rules and metadata together.
-                            acacheUOM.Invalidate(dto.PrimaryId);
-                            acacheImg.Invalidate(dto.PrimaryId);
+                            _uomRuleCache.Invalidate(dto.PrimaryId);
+                            _metadataCache.Invalidate(dto.PrimaryId);
                         }
                         return;
                     });
                 }catch(Exception err)
                 {
-                     aLogger.LogError("[SKUCACHE]Error on UI.SKU.SKURMQListener: {err}", err.Message);
+                     _logger.LogError("[SKUCACHE]Error on UI.SKU.SKURMQListener: {err}", err.Message);
                 }
                 
             }
             else
             {
                 // The whole payload is logged for events that are not handled.
-                aLogger.LogInformation("[SKUCACHE]Unknown event received: {eventName} content: {content}", EventName, payload);
+                _logger.LogInformation("[SKUCACHE]Unknown event received: {eventName} content: {content}", EventName, payload);
             }
             return true;
         }
