@@ -10,7 +10,7 @@ namespace com.seltenex.UI.WASM.Components;
 /// </summary>
 public class UIDateTime : ComponentBase
 {
-    [Inject] private IClientContext ccon { get; set; } = null!;
+    [Inject] private IClientContext ClientContext { get; set; } = null!;
     [Inject] private IJSRuntime JS { get; set; } = null!;
 
     [Parameter] public DateTime? DateTimeValue { get; set; }
@@ -36,7 +36,7 @@ public class UIDateTime : ComponentBase
         {
             // Browser zone data is only readable after the first render, so the first render may
             // show the value converted with an offset of zero.
-            await ccon.EnsureInitializedAsync(JS);
+            await ClientContext.EnsureInitializedAsync(JS);
 
             result = ToClientTime(DateTimeValue);
 
@@ -52,8 +52,8 @@ public class UIDateTime : ComponentBase
         if (!utc.HasValue)
             return null;
 
-        var zone = ccon.TimeZoneId;
-        var offset = ccon.ClientOffset;
+        var zone = ClientContext.TimeZoneId;
+        var offset = ClientContext.ClientOffset;
 
         if (zone is not null)
         {
