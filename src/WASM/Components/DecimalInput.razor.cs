@@ -44,7 +44,7 @@ public class DecimalInput : ComponentBase, IAsyncDisposable
                 _displayValue = value;
                 // Fire-and-forget: the setter cannot await, so exceptions from the callbacks are
                 // not observed here.
-                _ = OnInputChangedInternalAsync(value!);
+                _ = OnInputChangedInternalAsync(value);
             }
         }
     }
@@ -160,7 +160,7 @@ public class DecimalInput : ComponentBase, IAsyncDisposable
     private async Task OnBlur()
     {
         _isFocused = false;
-        Value = GetProperValue(_displayValue!, culture);
+        Value = GetProperValue(_displayValue, culture);
         _lastValue = Value;
         _displayValue = Value.ToString(format, culture);
         await ValueChanged.InvokeAsync(Value);

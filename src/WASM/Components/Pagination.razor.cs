@@ -63,7 +63,7 @@ public class Pagination : ComponentBase
     /// <summary>
     /// StartIndex 20 with 10 per page gives page 3; the floor of 1 covers negative indexes.
     /// </summary>
-    int CurrentPage => Math.Max(1, (StartIndex) / ItemsPerPage + 1);
+    int CurrentPage => Math.Max(1, StartIndex / ItemsPerPage + 1);
     /// <summary>
     /// Ceiling division: 25 items at 10 per page gives 3 pages; zero items still shows 1.
     /// </summary>

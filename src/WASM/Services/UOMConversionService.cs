@@ -17,8 +17,7 @@ namespace com.seltenex.UI.WASM.Services
 
         internal async Task<List<UOMConvertDTO>> GetRulesAsync(long skuId, IUOMFetcher fetcher)
         {
-            var rules = await _ruleCache.GetRulesAsync(skuId, fetcher);
-            return rules;
+            return await _ruleCache.GetRulesAsync(skuId, fetcher);
         }
 
         internal async Task<string> ConvertQtyToTextAsync(long skuId, decimal qty, IUOMFetcher fetcher)
